@@ -24,8 +24,11 @@ public class ScrollableListLootablesPage : MonoBehaviour
 		{
 			Debug.Log("current item- " + tarkovLootableObject.lootableItemName);
 
-			// These values come from the assets, so they reflect counts set earlier in this
-			// session by rows' Start or clicks.
+			// The saved count and star are read into the asset first, as rows' Start does, so items
+			// are listed even when the All items page has not been opened in this session.
+			tarkovLootableObject.lootableItemsNeeded = PlayerPrefs.GetInt(tarkovLootableObject.lootableItemName);
+			tarkovLootableObject.lootableItemFavorite = PlayerPrefs.GetInt(tarkovLootableObject.lootableItemName + "Favorite") == 1;
+
 			if (tarkovLootableObject.lootableItemFavorite && tarkovLootableObject.lootableItemsNeeded > 0)
 			{
 				GameObject itemTemplateObject = Instantiate(listItemTemplate, listItemTemplateParent);

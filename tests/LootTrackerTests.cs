@@ -105,13 +105,18 @@ public class LootTrackerTests : IDisposable
 	[Fact]
 	public void LootablesPageListsOnlyNeededItemsStarredFirst()
 	{
+		PlayerPrefs.SetInt("Gas analyzer", 2);
+		Open(Loader.Scene.WelcomePage);
+		Click("[1] Welcome", "Lootables");
+		Assert.Equal(new[] { "Gas analyzer icon  Gas analyzer  -  2  +  black star" }, Rows());
+
 		Open(Loader.Scene.AllItemsPage);
 		Click("Salt", "+");
 		Click("Bolts", "+");
 		Click("Bolts", "black star");
 		Click("[1] Welcome", "Lootables");
 
-		Assert.Equal(new[] { "Bolts icon  Bolts  -  1  +  gold star", "Salt icon  Salt  -  1  +  black star" }, Rows());
+		Assert.Equal(new[] { "Bolts icon  Bolts  -  1  +  gold star", "Salt icon  Salt  -  1  +  black star", "Gas analyzer icon  Gas analyzer  -  2  +  black star" }, Rows());
 	}
 
 	[Fact]
