@@ -122,7 +122,7 @@ public class ListItemTemplate : MonoBehaviour
 	/// </summary>
 	private void SaveLootablesAmount()
 	{
-		PlayerPrefs.SetInt((tarkovLootableObjectSO.lootableItemName).ToString(), currentCount);
+		PlayerPrefs.SetInt(tarkovLootableObjectSO.lootableItemName, currentCount);
 		PlayerPrefs.Save();
 	}
 
@@ -130,7 +130,7 @@ public class ListItemTemplate : MonoBehaviour
 	{
 		// The favourite key is the name plus "Favorite", stored as 1 or 0; for example "Salt"
 		// gives "SaltFavorite".
-		string lootableItemFavoriteString = (tarkovLootableObjectSO.lootableItemName).ToString() + "Favorite";
+		string lootableItemFavoriteString = tarkovLootableObjectSO.lootableItemName + "Favorite";
 
 		if (tarkovLootableObjectSO.lootableItemFavorite)
 		{
@@ -144,12 +144,12 @@ public class ListItemTemplate : MonoBehaviour
 
 	private int GetLootablesAmountFromSave()
 	{
-		return PlayerPrefs.GetInt((tarkovLootableObjectSO.lootableItemName).ToString());
+		return PlayerPrefs.GetInt(tarkovLootableObjectSO.lootableItemName);
 	}
 
 	private bool GetLootablesFavoriteFromSave()
 	{
-		int val = PlayerPrefs.GetInt((tarkovLootableObjectSO.lootableItemName).ToString() + "Favorite");
+		int val = PlayerPrefs.GetInt(tarkovLootableObjectSO.lootableItemName + "Favorite");
 
 		Debug.Log("GetLootablesFavoriteFromSave");
 		Debug.Log(val == 1);
@@ -160,7 +160,7 @@ public class ListItemTemplate : MonoBehaviour
 	{
 		if (tarkovLootableObjectSO != null)
 		{
-			listItemNameText.text = (tarkovLootableObjectSO.lootableItemName).ToString();
+			listItemNameText.text = tarkovLootableObjectSO.lootableItemName;
 			listItemSprite.sprite = tarkovLootableObjectSO.lootableItemIcon;
 		}
 	}
